@@ -1,0 +1,44 @@
+using System.IO;
+using UnityEngine;
+using System.Runtime.Serialization.Formatters.Binary;
+
+/// <summary>
+/// GameDataSerializer - serializes and deserializes game objects.
+/// </summary>
+
+public class GameDataSerializer 
+{
+	public static MemoryStream SerializeData<T>(T value)
+	{
+		var formatter = new BinaryFormatter();
+		var stream = new MemoryStream();
+		formatter.Serialize(stream, value);
+
+		return stream;
+	}
+	
+	public static T DeserializeData<T>(MemoryStream serializedValue)
+	{
+		var formatter = new BinaryFormatter();
+		T returnValue =    (T) formatter.Deserialize(serializedValue);
+
+		return returnValue;
+	}
+
+	public static void SaveData<T>(string key, T value)
+	{
+		var stream = SerializeData(value);
+		string serializedValue = System.Convert.ToBase64String(stream.GetBuffer());
+		PlayerPrefs.SetString(key, serializedValue);
+	}
+
+	public static T LoadData<T>(string key, T defualtValue)
+	{
+		if (!PlayerPrefs.HasKey(key)) return defualtValue;
+		string serializedValue = PlayerPrefs.GetString(key);
+		MemoryStream stream = new MemoryStream(System.Convert.FromBase64String(serializedValue));
+		T returnValue = DeserializeData<T>(stream);
+
+		return returnValue;
+	}
+}
