@@ -81,6 +81,21 @@ public class GameManager : MonoBehaviour
 		Application.targetFrameRate = 60;
 	}
 
+	void OnEnable()
+	{
+		AdsController.DidCompleteRewardedVideoAdAction += AddRewardedCash;
+	}
+
+	void OnDisable()
+	{
+		AdsController.DidCompleteRewardedVideoAdAction -= AddRewardedCash;
+	}
+
+	void AddRewardedCash(int currency)
+	{
+		Cash += currency;
+	}
+
 	void Update()
 	{
 		if (Input.GetKey(KeyCode.R))

@@ -1,0 +1,6 @@
+public enum PlayerStateEnum
+{
+	Orbiting,
+	Flying,
+	Dead
+}

@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from an empty world with no saved data, loads the example's scenes and drives them with
+/// the example's commands.
+/// </summary>
+public abstract class SceneTest
+{
+	protected SceneTest()
+	{
+		Engine.Reset();
+		Engine.BuildScene = Scenes.Build;
+		Scenes.DebugMode = false;
+	}
+
+	/// <summary>
+	/// Runs the commands and answers what they printed.
+	/// </summary>
+	protected static string Run(params string[] commands)
+	{
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try
+		{
+			foreach (string command in commands)
+			{
+				Program.Run(command);
+			}
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return output.ToString();
+	}
+}
