@@ -29,10 +29,11 @@ public class MenuTests : SceneTest
 	public void MenuButtonsLoadTheirScenesWithOneMusicManager()
 	{
 		Application.LoadLevel("Menu");
+		MusicManager music = Object.FindObjectOfType<MusicManager>();
 		foreach (string scene in new[] { "Tutorial", "Shop", "Archive", "Highscore", "About" })
 		{
 			Assert.Matches("(?s)Level: " + scene + ".*Level: Menu", Run("click " + scene, "click Menu"));
-			Assert.Single(Object.FindObjectsOfType<MusicManager>());
+			Assert.Same(music, Object.FindObjectsOfType<MusicManager>().Single());
 		}
 		Assert.Contains("Level: LoadingScreen\nLevel: Gameplay", Run("click Play"));
 		Assert.Null(Object.FindObjectOfType<MusicManager>());

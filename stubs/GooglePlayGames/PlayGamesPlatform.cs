@@ -16,7 +16,7 @@ namespace GooglePlayGames
 		private static PlayGamesPlatform _instance;
 		private bool _authenticated;
 		private Dictionary<string, double> _progress = new Dictionary<string, double>();
-		private Dictionary<string, long> _scores = new Dictionary<string, long>();
+		private Dictionary<string, double> _scores = new Dictionary<string, double>();
 
 		public static void InitializeInstance(PlayGamesClientConfiguration configuration)
 		{
@@ -51,25 +51,22 @@ namespace GooglePlayGames
 
 		public void ReportProgress(string achievementID, double progress, Action<bool> callback)
 		{
-			if (_authenticated)
-			{
-				double kept;
-				_progress.TryGetValue(achievementID, out kept);
-				_progress[achievementID] = Math.Max(kept, progress);
-			}
-			Console.WriteLine("Play Games: progress {0} {1}%{2}", achievementID, progress, _authenticated ? string.Empty : " (not signed in)");
-			callback(_authenticated);
+			Report(_progress, "progress", achievementID, progress, callback);
 		}
 
 		public void ReportScore(long score, string board, Action<bool> callback)
 		{
+			Report(_scores, "score", board, score, callback);
+		}
+
+		private void Report(Dictionary<string, double> kept, string kind, string id, double value, Action<bool> callback)
+		{
+			double best;
 			if (_authenticated)
 			{
-				long kept;
-				_scores.TryGetValue(board, out kept);
-				_scores[board] = Math.Max(kept, score);
+				kept[id] = kept.TryGetValue(id, out best) ? Math.Max(best, value) : value;
 			}
-			Console.WriteLine("Play Games: score {0} {1}{2}", board, score, _authenticated ? string.Empty : " (not signed in)");
+			Console.WriteLine("Play Games: {0} {1} {2}{3}", kind, id, value, _authenticated ? string.Empty : " (not signed in)");
 			callback(_authenticated);
 		}
 
@@ -90,7 +87,7 @@ namespace GooglePlayGames
 		public void ShowLeaderboardUI()
 		{
 			Console.WriteLine("Leaderboards:");
-			foreach (KeyValuePair<string, long> score in _scores)
+			foreach (KeyValuePair<string, double> score in _scores)
 			{
 				Console.WriteLine("  {0} {1}", score.Key, score.Value);
 			}
