@@ -211,7 +211,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		C,
 		R,
 		Delete,
