@@ -92,7 +92,7 @@ namespace UnityEngine
 			QuitRequested = false;
 		}
 
-		internal static List<MonoBehaviour> Behaviours()
+		private static List<MonoBehaviour> Behaviours()
 		{
 			return Objects.SelectMany(x => x.Components).OfType<MonoBehaviour>().ToList();
 		}
