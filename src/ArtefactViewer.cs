@@ -32,13 +32,13 @@ public class ArtefactViewer : MonoBehaviour
 			ShowArtefact(this.ArchiveManager.UnlockedArtefacts[VisibleArtefactIdIndex]);
 		}
 
-		if (Input.GetKeyUp(KeyCode.LeftArrow))
+		if (Input.GetKeyUp(KeyCode.LeftArrow) && ArchiveManager.UnlockedArtefacts.Count > 0)
 		{
 			VisibleArtefactIdIndex = Mathf.Max(0, VisibleArtefactIdIndex - 1);
 			ShowArtefact(this.ArchiveManager.UnlockedArtefacts[VisibleArtefactIdIndex]);
 		}
 
-		if (Input.GetKeyUp(KeyCode.RightArrow))
+		if (Input.GetKeyUp(KeyCode.RightArrow) && ArchiveManager.UnlockedArtefacts.Count > 0)
 		{
 			VisibleArtefactIdIndex = Mathf.Min(this.ArchiveManager.UnlockedArtefacts.Count - 1, VisibleArtefactIdIndex + 1);
 			ShowArtefact(this.ArchiveManager.UnlockedArtefacts[VisibleArtefactIdIndex]);

@@ -40,7 +40,7 @@ public class AutoType : MonoBehaviour
 		}
 		
 		// deactivate the game object
-		yield return new WaitForSeconds (1f);
+		yield return new WaitForSeconds (DestroyAfter);
 		gameObject.SetActive(false);
 	}
 }

@@ -131,7 +131,7 @@ public class SocialController : MonoBehaviour
 
 	private bool CanUnlockAchievement(string achievementId)
     {
-        return UnlockedAchievements == null || (UnlockedAchievements != null && !UnlockedAchievements.Any(x => x.id == achievementId));
+        return UnlockedAchievements == null || (UnlockedAchievements != null && !UnlockedAchievements.Any(x => x.id == achievementId && x.completed));
     }
 
 	public void UnlockFirstExpedition()
@@ -176,19 +176,19 @@ public class SocialController : MonoBehaviour
 	
 	public void UnlockCreditsCollector1()
 	{
-		var progress = GraviusData.GlobalCash / 100000 * 100;		
+		var progress = (int)(GraviusData.GlobalCash * 100L / 100000);		
 		UnlockAchievement(Achievement_CreditsCollector01, progress);
 	}
 	
 	public void UnlockCreditsCollector2()
 	{
-        var progress = GraviusData.GlobalCash / 1000000 * 100;		
+        var progress = (int)(GraviusData.GlobalCash * 100L / 1000000);		
 		UnlockAchievement(Achievement_CreditsCollector02, progress);
 	}
 	
 	public void UnlockCreditsCollector3()
 	{
-		var progress = GraviusData.GlobalCash / 10000000 * 100;		
+		var progress = (int)(GraviusData.GlobalCash * 100L / 10000000);		
 		UnlockAchievement(Achievement_CreditsCollector03, progress);
 	}
 	
@@ -201,19 +201,19 @@ public class SocialController : MonoBehaviour
 	
 	public void UnlockSpaceshipBuilder1()
 	{
-		var progress = GraviusData.UnlockedUpgrades / 5 * 100;
+		var progress = GraviusData.UnlockedUpgrades * 100 / 5;
 		UnlockAchievement(Achievement_SpaceshipBuilder01, progress);
 	}
 	
 	public void UnlockSpaceshipBuilder2()
 	{
-        var progress = GraviusData.UnlockedUpgrades / 15 * 100;
+        var progress = GraviusData.UnlockedUpgrades * 100 / 15;
 		UnlockAchievement(Achievement_SpaceshipBuilder02, progress);
 	}
 	
 	public void UnlockSpaceshipBuilder3()
 	{
-        var progress = GraviusData.UnlockedUpgrades / 21 * 100;
+        var progress = GraviusData.UnlockedUpgrades * 100 / 21;
 		UnlockAchievement(Achievement_SpaceshipBuilder03, progress);
 	}
 	
@@ -226,19 +226,19 @@ public class SocialController : MonoBehaviour
 	
 	public void UnlockTreasureHunter1()
 	{
-		var progress = GraviusData.UnlockedArtefactsCount / 5 * 100;
+		var progress = GraviusData.UnlockedArtefactsCount * 100 / 5;
 		UnlockAchievement(Achievement_TreasureHunter01, progress);
 	}
 	
 	public void UnlockTreasureHunter2()
 	{
-		var progress = GraviusData.UnlockedArtefactsCount / 10 * 100;
+		var progress = GraviusData.UnlockedArtefactsCount * 100 / 10;
 		UnlockAchievement(Achievement_TreasureHunter02, progress);
 	}
 	
 	public void UnlockTreasureHunter3()
 	{
-		var progress = GraviusData.UnlockedArtefactsCount / 18 * 100;
+		var progress = GraviusData.UnlockedArtefactsCount * 100 / 18;
 		UnlockAchievement(Achievement_TreasureHunter03, progress);
 	}
 

@@ -74,16 +74,23 @@ public class MenuTests : SceneTest
 		Assert.DoesNotContain("Unlocking achievement ACHIEVEMENT_FIRST_UPGRADE_ID", Run("click Buy"));
 
 		PlayerPrefs.SetInt("Highscore", 70);
-		PlayerPrefs.SetInt("GlobalCash", 300);
+		PlayerPrefs.SetInt("GlobalCash", 50000);
+		PlayerPrefs.SetInt("UnlockedArtefactsCount", 1);
 		Application.LoadLevel("Menu");
-		string shown = Run("wait 0.1", "click Leaderboard");
+		string shown = Run("wait 0.1", "click Leaderboard", "click Achievements");
 		Assert.Contains("LEADERBOARD_HIGHSCORE_ID 70\n", shown);
-		Assert.Contains("LEADERBOARD_GATHERED_CREDITS_ID 300\n", shown);
+		Assert.Contains("LEADERBOARD_GATHERED_CREDITS_ID 50000\n", shown);
+		Assert.Contains("ACHIEVEMENT_CREDITS_COLLECTOR_01_ID 50%\n", shown);
+		Assert.Contains("ACHIEVEMENT_SPACESHIP_BUILDER_01_ID 40%\n", shown);
+		Assert.Contains("ACHIEVEMENT_TREASURE_HUNTER_01_ID 20%\n", shown);
 	}
 
 	[Fact]
 	public void ArchiveOpensOnlyUnlockedArtefacts()
 	{
+		Application.LoadLevel("Archive");
+		Assert.DoesNotContain("Exception", Run("wait 0.1", "key LeftArrow", "key RightArrow"));
+
 		GameDataSerializer.SaveData<IList<int>>("UnlockedArtefacts", new List<int> { 1, 3 });
 		Application.LoadLevel("Archive");
 		string shown = Run("wait 0.1", "show");

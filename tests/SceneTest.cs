@@ -19,13 +19,15 @@ public abstract class SceneTest
 	}
 
 	/// <summary>
-	/// Runs the commands and answers what they printed.
+	/// Runs the commands and answers what they printed, errors included.
 	/// </summary>
 	protected static string Run(params string[] commands)
 	{
 		TextWriter console = Console.Out;
+		TextWriter error = Console.Error;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
+		Console.SetError(output);
 		try
 		{
 			foreach (string command in commands)
@@ -36,6 +38,7 @@ public abstract class SceneTest
 		finally
 		{
 			Console.SetOut(console);
+			Console.SetError(error);
 		}
 		return output.ToString();
 	}

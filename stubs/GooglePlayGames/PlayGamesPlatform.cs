@@ -1,5 +1,5 @@
 // Stand-in for the Play Games plugin (sign-in, achievements, leaderboards): the player signs in at once; the
-// highest progress per achievement and the best score per leaderboard are kept for the run and printed.
+// highest progress per achievement (loaded back, locked or not) and the best score per leaderboard are kept for the run and printed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -72,7 +72,7 @@ namespace GooglePlayGames
 
 		public void LoadAchievements(Action<IAchievement[]> callback)
 		{
-			callback(_progress.Where(x => x.Value >= 100).Select(x => (IAchievement)new Achievement(x.Key, x.Value)).ToArray());
+			callback(_progress.Select(x => (IAchievement)new Achievement(x.Key, x.Value)).ToArray());
 		}
 
 		public void ShowAchievementsUI()
