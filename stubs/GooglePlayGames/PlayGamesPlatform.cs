@@ -1,5 +1,6 @@
 // Stand-in for the Play Games plugin (sign-in, achievements, leaderboards): the player signs in at once; the
-// highest progress per achievement (loaded back, locked or not) and the best score per leaderboard are kept for the run and printed.
+// highest progress per achievement (loaded back, locked or not) and the best score per leaderboard are kept
+// for the run and printed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
