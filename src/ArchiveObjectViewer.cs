@@ -15,10 +15,10 @@ public class ArchiveObjectViewer : MonoBehaviour
 	{
 	}
 
-	public void ShowArtefact(string title, string desription, Sprite image)
+	public void ShowArtefact(string title, string description, Sprite image)
 	{
 		this.Title.text = title;
-		this.Description.text = desription;
+		this.Description.text = description;
 		this.Image.sprite = image;
 	}
 

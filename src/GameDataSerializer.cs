@@ -32,9 +32,9 @@ public class GameDataSerializer
 		PlayerPrefs.SetString(key, serializedValue);
 	}
 
-	public static T LoadData<T>(string key, T defualtValue)
+	public static T LoadData<T>(string key, T defaultValue)
 	{
-		if (!PlayerPrefs.HasKey(key)) return defualtValue;
+		if (!PlayerPrefs.HasKey(key)) return defaultValue;
 		string serializedValue = PlayerPrefs.GetString(key);
 		MemoryStream stream = new MemoryStream(System.Convert.FromBase64String(serializedValue));
 		T returnValue = DeserializeData<T>(stream);

@@ -39,7 +39,7 @@ public class PlanetController : MonoBehaviour
 	{
 	}
 
-	void FixedUpadate()
+	void FixedUpdate()
 	{
 	}
 

@@ -121,7 +121,7 @@ public class SocialController : MonoBehaviour
 		if(IsAchievementsFeatureAvailable)
 		{
 			UnlockFirstExpedition();
-			UnlockFirsContact();
+			UnlockFirstContact();
 			UnlockFirstUpgrade();
 			UnlockCreditsCollector();
 			UnlockSpaceshipBuilder();
@@ -145,7 +145,7 @@ public class SocialController : MonoBehaviour
 		UnlockAchievement(Achievement_FirstExpedition, 100);
 	}
 	
-	public void UnlockFirsContact()
+	public void UnlockFirstContact()
 	{
 		if(GraviusData.UnlockedArtefactsCount <= 0)
 		{
