@@ -10,13 +10,10 @@ public class CameraSizeController : MonoBehaviour
 
 	void Update()
 	{
-		float targetaspect = CameraSize;
+		float widthFittingSize = CameraSize / Camera.main.aspect;
 
-		float windowaspect = (CameraSize / Camera.main.aspect);
+		float sizeDifference = widthFittingSize - CameraSize;
 
-		float scaleheight = windowaspect - targetaspect;
-
-		Camera.main.orthographicSize = targetaspect + scaleheight / 2;
-		return;
+		Camera.main.orthographicSize = CameraSize + sizeDifference / 2;
 	}
 }

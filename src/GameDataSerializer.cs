@@ -20,9 +20,7 @@ public class GameDataSerializer
 	public static T DeserializeData<T>(MemoryStream serializedValue)
 	{
 		var formatter = new BinaryFormatter();
-		T returnValue =    (T) formatter.Deserialize(serializedValue);
-
-		return returnValue;
+		return (T)formatter.Deserialize(serializedValue);
 	}
 
 	public static void SaveData<T>(string key, T value)
@@ -37,8 +35,6 @@ public class GameDataSerializer
 		if (!PlayerPrefs.HasKey(key)) return defaultValue;
 		string serializedValue = PlayerPrefs.GetString(key);
 		MemoryStream stream = new MemoryStream(System.Convert.FromBase64String(serializedValue));
-		T returnValue = DeserializeData<T>(stream);
-
-		return returnValue;
+		return DeserializeData<T>(stream);
 	}
 }
