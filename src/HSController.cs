@@ -39,10 +39,10 @@ public class HSController : MonoBehaviour
 
 	private IEnumerator GetScores(string playerId)
 	{
-		string post_url = highscoreAspxURL + "guid=" + WWW.EscapeURL(playerId);
+		string get_url = highscoreAspxURL + "guid=" + WWW.EscapeURL(playerId);
 
-		// Post the URL to the site and create a download object to get the result.
-		WWW hs_get = new WWW(post_url);
+		// Request the URL from the site and create a download object to get the result.
+		WWW hs_get = new WWW(get_url);
 		yield return hs_get;
 
 		if (hs_get.error == null)
